@@ -140,6 +140,7 @@ public class Screens : MonoBehaviour
                             textBlock.text = "Right";
                         }
                         inTimer = true;
+                        Reactable.GetComponent<ReactionAnswer>().TrueReact();
                     }
                     else
                     {
@@ -150,6 +151,7 @@ public class Screens : MonoBehaviour
                         camTable.hearts--;
                         textBlock.text = "Wrong";
                         inTimer = true;
+                        Reactable.GetComponent<ReactionAnswer>().FalseReact();
                     }
                 }
             }
