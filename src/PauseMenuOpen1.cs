@@ -81,6 +81,7 @@ public class PauseMenuOpen1 : MonoBehaviour
     {
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         Time.timeScale = 1f;
+        pausedGame = false;
     }
     public void quitGame()
     {
