@@ -86,20 +86,20 @@ public static class Scenes
 
         // Zone k stands at x = 6k: its table 3 units ahead (+z), its sign 2 units right of the table.
         var tables = Enumerable.Range(0, 4).Select(zone => Table(zone, cam)).ToArray();
-        var signText = Make("SignText", active: false);
-        var textUI = signText.AddComponent<TextMeshProUGUI>();
         var crosshair = Make("Crosshair");
         for (int zone = 0; zone < 4; zone++)
         {
             var sign = Box(Zones[zone] + "Sign", 6 * zone + 2, 1.6f, 2, new Vector3(1, 1, 0.1f));
             sign.tag = "Readable";
             var reader = sign.AddComponent<Reader>();
-            reader.text = Tasks[zone].Select(Question).ToArray();
-            reader.locations = Tasks[zone].Select((task, index) => new Vector3(6 * zone + 2, 1.6f, 2 + 0.25f * index)).ToArray();
-            reader.rotations = Tasks[zone].Select(task => Quaternion.identity).ToArray();
+            // Index k is read once k tasks are done; the panel holds the first task until then.
+            reader.text = Tasks[zone].Select(Question).Append("All tasks here are done").ToArray();
+            reader.locations = Enumerable.Range(0, reader.text.Length).Select(index => new Vector3(6 * zone + 2, 1.6f, 2 + 0.25f * index)).ToArray();
+            reader.rotations = reader.text.Select(text => Quaternion.identity).ToArray();
             reader.regionScreen = tables[zone].gameObject;
-            reader.textUI = textUI;
-            reader.textObject = signText;
+            reader.textObject = Make(Zones[zone] + "SignText", active: false);
+            reader.textUI = reader.textObject.AddComponent<TextMeshProUGUI>();
+            reader.textUI.text = reader.text[0];
             reader.Cam = cam;
             reader.vidusSuds = crosshair;
         }

@@ -31,7 +31,7 @@ public class Reader : MonoBehaviour
         // max - Count is the number of solved tasks, and the sign keeps its scene placement until
         // one is solved. The index runs from 1 to max, so locations, rotations and text need max +
         // 1 entries; slot 0 is never read.
-        if (regionSc.max - regionSc.Count != regionSc.max)
+        if (regionSc.max - regionSc.Count != 0)
         {
             transform.position = locations[regionSc.max - regionSc.Count];
             transform.rotation = rotations[regionSc.max - regionSc.Count];
@@ -60,7 +60,7 @@ public class Reader : MonoBehaviour
                         Cam.GetComponent<Cameras>().mouseOn();
 
                         regionSc = regionScreen.GetComponent<Screens>();
-                        if (regionSc.max - regionSc.Count != regionSc.max)
+                        if (regionSc.max - regionSc.Count != 0)
                         {
                             textUI.text = text[regionSc.max - regionSc.Count];
                             textUI.color = Color.white;

@@ -50,6 +50,9 @@ public class SaveScript : MonoBehaviour
 
     public void loadGame()
     {
+        // Without a save there is nothing to load: missing keys would read as 0.
+        if (!PlayerPrefs.HasKey("Health")) return;
+
         // Loads player position
         float characterPositionX = PlayerPrefs.GetFloat("PlayerX");
         float characterPositionY = PlayerPrefs.GetFloat("PlayerY");

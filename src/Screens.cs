@@ -142,7 +142,7 @@ public class Screens : MonoBehaviour
                         inTimer = true;
                         Reactable.GetComponent<ReactionAnswer>().TrueReact();
                     }
-                    else
+                    else if (Count != 0)
                     {
                         answer = 0;
                         textBlock.text = answer.ToString();

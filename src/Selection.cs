@@ -41,9 +41,9 @@ public class Selection : MonoBehaviour
                 if(selectionRenderer != null)
                 {
                     selectionRenderer.material = highlightMaterial;
+                    _selection = selection;
                 }
 
-                _selection = selection;
                 if (Input.GetMouseButtonDown(0))
                 {
                     // This local inTable is separate from the one in Cameras and Screens, and only

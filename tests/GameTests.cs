@@ -37,6 +37,7 @@ public class GameTests
     static string Text(string name) => Find(name).GetComponent<TextMeshPro>().text;
     static string Material(string name) => Find(name).GetComponent<Renderer>().material.name;
     static Vector3 Position(string name) => Find(name).transform.position;
+    static string SignText => Find("StartSignText").GetComponent<TextMeshProUGUI>().text;
     static string Hearts => Find("Hearts").GetComponent<UnityEngine.UI.Image>().sprite.name;
     static int Scene => SceneManager.GetActiveScene().buildIndex;
     static bool CursorLocked => Cursor.lockState == CursorLockMode.Locked;
@@ -136,18 +137,22 @@ public class GameTests
     public void SignShowsTheZonesCurrentTaskAndMovesWithIt()
     {
         Play(NewGame);
-        Then(SitAtTable);
-        Then(Answer(11));
-        Then("key escape", "walk 0 1 50", "click");
-        Assert.True(Shown("SignText"));
-        Assert.Equal(Scenes.Question(Scenes.Tasks[0][1]), Find("SignText").GetComponent<TextMeshProUGUI>().text);
+        Then("walk 0 1 50", "click");
+        Assert.True(Shown("StartSignText"));
+        Assert.Equal(Scenes.Question(Scenes.Tasks[0][0]), SignText);
         Assert.False(Shown("Crosshair"));
-        Assert.Equal(2.25f, Position("StartSign").z);
+        Assert.Equal(2, Position("StartSign").z);
 
         Then("key escape");
-        Assert.False(Shown("SignText"));
+        Assert.False(Shown("StartSignText"));
         Assert.True(Shown("Crosshair"));
         Assert.True(CursorLocked);
+
+        Then("walk 0 -1 50");
+        Then(Solve(0));
+        Then("walk 0 1 50", "click");
+        Assert.Equal("All tasks here are done", SignText);
+        Assert.Equal(3, Position("StartSign").z);
     }
 
     [Fact]
@@ -163,6 +168,12 @@ public class GameTests
         Assert.Equal("Done", Text("StartCounter"));
         Then("wait 100");
         Assert.Equal(new Vector3(3, 1, 2), Position("StartDoor"));
+
+        // A done table takes no more answers and no hearts.
+        Then(SitAtTable);
+        Then("click");
+        Assert.Equal("Done", Text("StartAnswer"));
+        Assert.Equal("three hearts", Hearts);
     }
 
     [Fact]
@@ -218,7 +229,13 @@ public class GameTests
     [Fact]
     public void LoadPutsBackWhatSaveStored()
     {
+        // Load before any save leaves the game as it is.
+        File.Delete("playerprefs.txt");
         Play(NewGame);
+        Then("key escape", "press Load", "press LoadGame", "press Back", "press Resume", "wait 2");
+        Assert.Equal(1, Scene);
+        Assert.Equal("three hearts", Hearts);
+        Assert.Equal("4", Text("StartCounter"));
         Then(SitAtTable);
         Then(Answer(11));
         Then(Answer(9));

@@ -77,6 +77,7 @@ namespace UnityEngine
         public static int GetInt(string key) => int.Parse(Get(key), CultureInfo.InvariantCulture);
         public static void SetFloat(string key, float value) => Set(key, value.ToString("R", CultureInfo.InvariantCulture));
         public static float GetFloat(string key) => float.Parse(Get(key), CultureInfo.InvariantCulture);
+        public static bool HasKey(string key) => Read().ContainsKey(key);
 
         static Dictionary<string, string> Read() => !File.Exists(FileName)
             ? new Dictionary<string, string>()
