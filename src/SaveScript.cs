@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using UnityEngine;
 
 /// <summary>
@@ -20,13 +19,10 @@ public class SaveScript : MonoBehaviour
     public void saveGame()
     {
         // Player position saved;
-        float characterPositionX = player.transform.position.x;
-        float characterPositionY = player.transform.position.y;
-        float characterPositionZ = player.transform.position.z;
         // Each axis is stored as its own float key.
-        PlayerPrefs.SetFloat("PlayerX", characterPositionX);
-        PlayerPrefs.SetFloat("PlayerY", characterPositionY);
-        PlayerPrefs.SetFloat("PlayerZ", characterPositionZ);
+        PlayerPrefs.SetFloat("PlayerX", player.transform.position.x);
+        PlayerPrefs.SetFloat("PlayerY", player.transform.position.y);
+        PlayerPrefs.SetFloat("PlayerZ", player.transform.position.z);
 
         // Player hp saved;
         camSc = Cam.GetComponent<Cameras>();
@@ -54,16 +50,12 @@ public class SaveScript : MonoBehaviour
         if (!PlayerPrefs.HasKey("Health")) return;
 
         // Loads player position
-        float characterPositionX = PlayerPrefs.GetFloat("PlayerX");
-        float characterPositionY = PlayerPrefs.GetFloat("PlayerY");
-        float characterPositionZ = PlayerPrefs.GetFloat("PlayerZ");
-        Vector3 newPosition = new Vector3(characterPositionX, characterPositionY, characterPositionZ);
-        player.transform.position = newPosition;
+        player.transform.position = new Vector3(PlayerPrefs.GetFloat("PlayerX"), PlayerPrefs.GetFloat("PlayerY"), PlayerPrefs.GetFloat("PlayerZ"));
 
         // Unlocks everything as if you played the game;
         screenSc = scParks.GetComponent<Screens>();
         screenSc.Count = PlayerPrefs.GetInt("ParkaUzdSk");
-        UnityEngine.Debug.Log(screenSc.max - screenSc.Count);
+        Debug.Log(screenSc.max - screenSc.Count);
         // Count 0 means the zone is finished and needs no answer, so the lookup is skipped.
         if (screenSc.Count != 0)
         {
@@ -74,7 +66,7 @@ public class SaveScript : MonoBehaviour
 
         screenSc = scTirgus.GetComponent<Screens>();
         screenSc.Count = PlayerPrefs.GetInt("TirgusUzdSk");
-        UnityEngine.Debug.Log(screenSc.max - screenSc.Count);
+        Debug.Log(screenSc.max - screenSc.Count);
         if (screenSc.Count != 0)
         {
             screenSc.trueAnswer = screenSc.Answers[screenSc.max - screenSc.Count];
@@ -82,7 +74,7 @@ public class SaveScript : MonoBehaviour
 
         screenSc = scVeikals.GetComponent<Screens>();
         screenSc.Count = PlayerPrefs.GetInt("VeikalaUzdSk");
-        UnityEngine.Debug.Log(screenSc.max - screenSc.Count);
+        Debug.Log(screenSc.max - screenSc.Count);
         if (screenSc.Count != 0)
         {
             screenSc.trueAnswer = screenSc.Answers[screenSc.max - screenSc.Count];
@@ -101,7 +93,6 @@ public class SaveScript : MonoBehaviour
         camSc.hearts = PlayerPrefs.GetInt("Health");
 
         // Closes tables if open
-        camSc = Cam.GetComponent<Cameras>();
         // Leaving table view hands the camera back to the follow logic in FixedUpdate.
         camSc.inTable = false;
     }
