@@ -17,7 +17,6 @@ public class FinalDoor : MonoBehaviour
     public Screens marketSc;
 
     public GameObject me;
-    private Renderer test;
 
     // Start is called before the first frame update
     void Start()

@@ -8,7 +8,7 @@ public class MainMenu1 : MonoBehaviour
     /// The game scene must sit directly after this one in build order.
     /// </summary>
     public void NewGame() {
-        UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex + 1);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
     }
     public void LoadGame() {
         loadMenuUI.SetActive(true);
@@ -17,7 +17,7 @@ public class MainMenu1 : MonoBehaviour
     /// Loads the same scene as NewGame and reads no saved values itself.
     /// </summary>
     public void load() {
-        UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex + 1);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
     }
     public void leaveLoadMenu() {
         loadMenuUI.SetActive(false);

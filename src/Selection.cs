@@ -1,4 +1,3 @@
-using TMPro;
 using UnityEngine;
 
 /// <summary>
@@ -21,7 +20,7 @@ public class Selection : MonoBehaviour
 
         // The last highlight is reset every frame before the new ray, so only the object hit this
         // frame stays highlighted.
-        if (_selection != null || inTable == true && _selection != null)
+        if (_selection != null)
         {
             _selection.GetComponent<Renderer>().material = defaultMaterial;
             _selection = null;
