@@ -40,7 +40,6 @@ public class Screens : MonoBehaviour
     {
         // max keeps the starting Count, and max - Count is the current task's index in Answers.
         max = Count;
-        new calculateProg.CalculateProgression();
         // Answers needs at least max entries; the highest index read is max - 1, when Count is 1.
         trueAnswer = Answers[0];
 
@@ -130,7 +129,6 @@ public class Screens : MonoBehaviour
                             trueAnswer = Answers[max - Count];
                         }
                         answer = 0;
-                        answer = 0;
                         if (Count == 0)
                         {
                             textBlock.text = "Done";
@@ -145,7 +143,6 @@ public class Screens : MonoBehaviour
                     else if (Count != 0)
                     {
                         answer = 0;
-                        textBlock.text = answer.ToString();
                         camTable = Player.GetComponent<Cameras>();
                         // Every wrong confirm costs one heart, and Cameras ends the game at zero.
                         camTable.hearts--;
