@@ -31,44 +31,43 @@ namespace calculateProg
         /// </summary>
         public int[] setVariables(int difficulty)
         {
-            System.Random randomized = new System.Random();
-            int[] tempArray = new int[3];
+            System.Random random = new System.Random();
+            int[] variables = new int[3];
 
             if (difficulty == 0){
-                tempArray[0] = randomized.Next(6);
-                tempArray[1] = randomized.Next(1, 6);
-                tempArray[2] = randomized.Next(6);
+                variables[0] = random.Next(6);
+                variables[1] = random.Next(1, 6);
+                variables[2] = random.Next(6);
             } else if (difficulty == 1) {
-                tempArray[0] = randomized.Next(51);
-                tempArray[1] = randomized.Next(1, 21);
-                tempArray[2] = randomized.Next(16);
+                variables[0] = random.Next(51);
+                variables[1] = random.Next(1, 21);
+                variables[2] = random.Next(16);
             } else if (difficulty == 2){
-                tempArray[0] = randomized.Next(-40, 226);
-                tempArray[1] = randomized.Next(-19, 61);
-                tempArray[2] = randomized.Next(-14, 76);
+                variables[0] = random.Next(-40, 226);
+                variables[1] = random.Next(-19, 61);
+                variables[2] = random.Next(-14, 76);
                 // Only n = 0 is rerolled.
-                while (tempArray[1] == 0)
+                while (variables[1] == 0)
                 {
-                    tempArray[1] = randomized.Next(-19, 61);
+                    variables[1] = random.Next(-19, 61);
                 }
             }
-            return tempArray;
+            return variables;
         }
 
         public int[] useCalculatingFunctions()
         {
-            int[] tempValue = setVariables(difficulty);
-            int initNum, n;
-            initNum = tempValue[0];
-            n = tempValue[1];
-            int d = tempValue[2];
+            int[] variables = setVariables(difficulty);
+            int a1 = variables[0];
+            int n = variables[1];
+            int d = variables[2];
 
-            Debug.Log(initNum);
+            Debug.Log(a1);
             Debug.Log(n);
             Debug.Log(d);
 
-            int an = calculateAN(n, initNum, d);
-            int sn = calculateSN(n, initNum, an);
+            int an = calculateAN(n, a1, d);
+            int sn = calculateSN(n, a1, an);
             return new[] {an, sn};
         }
         
@@ -78,15 +77,15 @@ namespace calculateProg
         /// </summary>
         public int outputValue(byte outputType) 
         {
-            int[] tempArray = useCalculatingFunctions();
+            int[] values = useCalculatingFunctions();
             if (outputType == 0)
             {
-                return tempArray[0];
+                return values[0];
 
             }
             else if (outputType == 1)
             {
-                return tempArray[1];
+                return values[1];
             }
             else
             {

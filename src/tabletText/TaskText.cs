@@ -14,18 +14,18 @@ namespace tabletText
         public GameObject textPanel;
 
         // All information, that needs to be sent to reader, so that it prints it
-        private int[] tempArray = new int[] { 3, 2 };
-        int z = 1;
+        private int[] variables = new int[] { 3, 2 };
+        int zone = 1;
 
         // return element for a specific message
-        public string textExamples(int z, int[] variables)
+        public string textExamples(int zone, int[] variables)
         {
-            // Only z picks the message: 0, 1, or anything else for the last string.
-            if (z == 0)
+            // Only zone picks the message: 0, 1, or anything else for the last string.
+            if (zone == 0)
             {
                 return "Tutorial";
             }
-            else if (z == 1)
+            else if (zone == 1)
             { 
                 return "Ja šo tekstu rāda, tad strādā";
             }
@@ -38,11 +38,8 @@ namespace tabletText
         // Only needed for first time setup
         public void setText()
         {
-            int[] receiver = new[] { 3, 2 };
-            int zTest = 1;
-
             textPanel.SetActive(true);
-            textUI.text = textExamples(zTest, receiver);
+            textUI.text = textExamples(1, new[] { 3, 2 });
         }
 
         // Start is called before the first frame update
@@ -58,7 +55,7 @@ namespace tabletText
             if (Input.GetKey(KeyCode.P))
             {
                 textPanel.SetActive(true);
-                textUI.text = textExamples(z, tempArray);
+                textUI.text = textExamples(zone, variables);
             } else
             {
                 textPanel.SetActive(false);
